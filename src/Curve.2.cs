@@ -8,7 +8,7 @@ namespace visual
 	/// <summary>
 	/// A polyline stored as parallel lists of x and y.
 	/// </summary>
-	public class Curve
+	public partial class Curve
 	{
 		ArrayList x_values = new ArrayList();
         ArrayList y_values = new ArrayList();

@@ -7,7 +7,7 @@ namespace visual
     /// A polyline in physical coordinates; points are held in an ArrayList of the nested Point
     /// type.
     /// </summary>
-    public class Curve
+    public partial class Curve
     {
         int length;
         ArrayList points;

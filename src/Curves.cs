@@ -9,7 +9,7 @@ namespace visual
     /// <summary>
     /// Collection of curves loaded from a text file.
     /// </summary>
-    public class Curves
+    public partial class Curves
     {
         ArrayList curves = new ArrayList();
         int quantity = 0;

@@ -7,7 +7,7 @@ namespace visual
 	/// The plot rectangle in screen pixels. get_x and getX, and each similar pair, read the same
 	/// field. change sets all four fields at once, while the change_* methods set one field each.
 	/// </summary>
-	public class Display
+	public partial class Display
 	{
 		public int xcord;
 		public int ycord;
