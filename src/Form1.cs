@@ -222,7 +222,7 @@ namespace visual
                         // read filename
                         config = sr.ReadLine();
                         OutName = sr.ReadLine().Trim();
-                        OutName = Path + @"\" + OutName;
+                        OutName = System.IO.Path.Combine(Path, OutName);
 
                         //read Title
                         config = sr.ReadLine();

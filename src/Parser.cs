@@ -16,7 +16,7 @@ namespace visual
 			{
 				if( s.IndexOf(".") != -1 ) 
 					s = s.Replace(".", ",");
-				tmp = Double.Parse( s );
+				tmp = Double.Parse( s, System.Globalization.NumberStyles.Float );
 			}
 			catch
 			{
