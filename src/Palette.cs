@@ -22,9 +22,8 @@ namespace visual
 			{
 				using (StreamReader sr = File.OpenText(path))
 				{
-					// The type is everything from the first dot in the whole path, so only a path
-					// whose first dot begins ".lvl" is read as .lvl.
-					string type = path.Substring(path.IndexOf("."));
+					// The type is the file name's extension, from the last dot of the path.
+					string type = path.Substring(path.LastIndexOf("."));
 
 					if( type == ".lvl" )
 					{

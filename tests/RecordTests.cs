@@ -38,10 +38,11 @@ namespace visual.Tests
             }
         }
 
+        // A dot in a folder of the path does not hide the .lvl type.
         [Fact]
         public void ContourDrawsGridWithLvlPalette()
         {
-            using (WorkDir dir = new WorkDir())
+            using (WorkDir dir = new WorkDir("tmp.xE0nMKNb56/run"))
             {
                 dir.Write("pal.lvl", "LVL2\n'Level Flags LColor LStyle LWidth FVersion FFGColor\n" +
                     "0 0 \"Black\" \"Solid\" 0 \"R255 G255 B0\" x\n" +

@@ -41,7 +41,7 @@ namespace visual.Tests
                 RunMain();
                 Assert.Contains("Exception during reading config.txt", File.ReadAllText(Path.Combine(dir.Path, "errors.txt")));
                 Assert.Empty(Directory.GetFiles(dir.Path, "*.png"));
-                Assert.Empty(Directory.GetFiles(Path.GetDirectoryName(dir.Path), "*.png"));
+                Assert.Empty(Directory.GetFiles(Path.GetDirectoryName(dir.Path)));
             }
         }
     }

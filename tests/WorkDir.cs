@@ -10,11 +10,12 @@ namespace visual.Tests
     public sealed class WorkDir : IDisposable
     {
         private readonly string old = Environment.CurrentDirectory;
+        private readonly string root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         public readonly string Path;
 
         public WorkDir(string name = "run")
         {
-            Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"), name);
+            Path = System.IO.Path.Combine(root, name);
             Directory.CreateDirectory(Path);
             Environment.CurrentDirectory = Path;
         }
@@ -34,7 +35,7 @@ namespace visual.Tests
         public void Dispose()
         {
             Environment.CurrentDirectory = old;
-            Directory.Delete(System.IO.Path.GetDirectoryName(Path), true);
+            Directory.Delete(root, true);
         }
     }
 }
