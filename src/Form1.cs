@@ -50,6 +50,13 @@ namespace visual
 
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
         {
+            if (inputFile != null && inputFile.isLoaded())
+            {
+                Display display = new Display(40, 20, 400, 400);
+                Palette palette = new Palette(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "palette.txt"), inputFile.getMinValues(), inputFile.getMaxValues(), true);
+                inputFile.calculate(palette, display);
+                e.Graphics.DrawImage(inputFile.getImage(), display.getX(), display.getY(), display.getWidth(), display.getHeight());
+            }
         }
 
         private void InitializeComponent()
@@ -135,7 +142,7 @@ namespace visual
         /// Renders config.txt from the working folder to a PNG without creating a form. Expected
         /// layout: "width height" first, then, each after one skipped line, "Xmin Xmax", "Ymin
         /// Ymax", "XStep YStep", the output file name, the title and the line width. After that
-        /// come records, each starting with a '*' line. Nothing happens when config.txt is absent.
+        /// come records, each starting with a '*' line. When config.txt is absent, the window opens.
         /// </summary>
         [STAThread]
         static void Main()
@@ -371,6 +378,7 @@ namespace visual
                     #endregion
                 }
             }
+            else Application.Run(new Form1());
             #endregion
         }
 
@@ -417,7 +425,7 @@ namespace visual
             {
                 if (saveFileDialog1.ShowDialog() != System.Windows.Forms.DialogResult.OK) return;
                 string result = saveFileDialog1.FileName.ToString();
-                inputFile.getImage().Save(result);
+                inputFile.getImage().Save(result, System.Drawing.Imaging.ImageFormat.Bmp);
             }
         }
 
