@@ -53,8 +53,8 @@ namespace visual
             if (inputFile != null && inputFile.isLoaded())
             {
                 Display display = new Display(40, 20, 400, 400);
-                Palette palette = new Palette(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "palette.txt"), inputFile.getMinValues(), inputFile.getMaxValues(), true);
-                inputFile.calculate(palette, display);
+                if (!inputFile.isCalculated())
+                    inputFile.calculate(new Palette(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "palette.txt"), inputFile.getMinValues(), inputFile.getMaxValues(), true), display);
                 e.Graphics.DrawImage(inputFile.getImage(), display.getX(), display.getY(), display.getWidth(), display.getHeight());
             }
         }

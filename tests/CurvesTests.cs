@@ -1,28 +1,10 @@
 using System.Drawing;
-using System.IO;
 using Xunit;
 
 namespace visual.Tests
 {
     public class CurvesTests
     {
-        // Curves(path) of Curves.cs reads the .bln file; its drawCurves clips and draws each curve.
-        [Fact]
-        public void ReadsBlnFileAndDrawsItsCurves()
-        {
-            string path = Path.GetTempFileName();
-            File.WriteAllText(path, "3 1\n1 1\n9 1\n9 9\n");
-            Display d = new Display(0, 0, 100, 100);
-            using (Bitmap bmp = new Bitmap(100, 100))
-            using (Graphics g = Graphics.FromImage(bmp))
-            {
-                new Curves(path).drawCurves(g, d, new PhisArea(0, 10, 0, 10), 3, Color.Red);
-                Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(50, 90).ToArgb());
-                Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(90, 50).ToArgb());
-            }
-            File.Delete(path);
-        }
-
         // A segment leaving the area is cut at the border, so its inside part is drawn.
         [Fact]
         public void AlignAlongBorderInsertsCrossingPoint()

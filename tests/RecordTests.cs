@@ -55,6 +55,7 @@ namespace visual.Tests
             }
         }
 
+        // Runs Curves(path) and drawCurves of Curves.cs, the halves kept by the merge.
         [Fact]
         public void LineDrawsBlnFile()
         {
