@@ -37,7 +37,7 @@ namespace visual
                     using (File.Create(path)) { }
                 }
                 
-                using (FileStream fs = File.OpenWrite(path))
+                using (FileStream fs = File.Create(path))
                 {
                     Byte[] exception = new UTF8Encoding(true).GetBytes(ex.ToString() + "Exception during reading .grd");
                     fs.Write(exception, 0, exception.Length);

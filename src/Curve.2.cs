@@ -35,7 +35,7 @@ namespace visual
 					int x = 0, y = 0;
 					first.MoveNext();
 					second.MoveNext();
-					m.phys_screen( (double)first.Current, (double)second.Current, ref x, ref y );			
+					m.phys_screen( (int)first.Current, (int)second.Current, ref x, ref y );			
 				
 					int x2 = 0, y2 = 0;
 					m.phys_screen(

@@ -179,9 +179,10 @@ namespace visual
                                 x_new2 = x_max;
                                 y_new2 = y1 + (y2 - y1) / (x2 - x1) * (x_max - x1);
                                 pushed = true;
+                                how_many_found2++;
                             }
 
-                    if (how_many_found2 == 1)
+                    if (how_many_found2 == 2)
                     {
                         points_new.Add(new Point(x_new, y_new));
                         position.Add(i + 1);
@@ -240,6 +241,7 @@ namespace visual
                     Pen p = new Pen(c);
                     p.Width = curve_width;
                     g.DrawLine(p, x1_instrum, y1_instrum, x2_instrum, y2_instrum);
+                    p.Dispose();
                 }
 
                 i++;

@@ -294,7 +294,7 @@ namespace visual
                         if (r > 5) r = 5;
 
                         g.DrawString(YK.ToString().Substring(0, r), new Font("Arial", 10), Brushes.Black, dp.getX() - 30, dp.getY());
-                        g.DrawLine(new Pen(Color.Black), dp.getX() + dp.getWidth(), dp.getY() + dp.getHeight(), dp.getX() + dp.getWidth(), dp.getY() + dp.getHeight() + 5);
+                        g.DrawLine(new Pen(Color.Black), dp.getX(), dp.getY(), dp.getX() - 5, dp.getY());
 
                         // Ticks run upward from the bottom edge because image y grows downward.
                         // Tick i sits i*ys pixels above that edge.
@@ -370,7 +370,7 @@ namespace visual
                     {
                         File.Create(Namefile_error).Close();
                     }
-                    using (FileStream fs = File.OpenWrite(Namefile_error))
+                    using (FileStream fs = File.Create(Namefile_error))
                     {
                         Byte[] info = new UTF8Encoding(true).GetBytes(error.ToString() + "Exception during reading config.txt");
                         fs.Write(info, 0, info.Length);

@@ -327,6 +327,7 @@ namespace visual
 
 					System.Drawing.SolidBrush sb = new System.Drawing.SolidBrush(System.Drawing.Color.Red);
 					Pen p = new Pen(sb);
+					p.Dispose(); sb.Dispose();
 
 					// The palette colour is written first and is replaced by the background colour
 					// when any of the four corners is below -900.
@@ -400,9 +401,8 @@ namespace visual
 					tmpy = 0;
 
 
-					// With no matching cell, the search goes on until Xnext reaches x2, and Xi
-					// stays 0.
-					while (Xnext < this.x2) // до правой границы входного массива
+					// With no matching cell, the search ends at the last cell, and Xi stays 0.
+					while (tmpy < this.stepsX - 1) // до правой границы входного массива
 					{
 						Xpred = this.x1 + tmpy * dX;
 						Xnext = this.x1 + (tmpy + 1) * dX;
@@ -422,7 +422,7 @@ namespace visual
 					tmpy = 0;
 
 
-					while (Ynext < this.y2)
+					while (tmpy < this.stepsY - 1)
 					{
 						Ypred = this.y1 + tmpy * dY;
 						Ynext = this.y1 + (tmpy + 1) * dY;
@@ -435,10 +435,10 @@ namespace visual
 						tmpy++;
 					}
 
-					Xpred2 = (this.x2 - this.x1) / this.stepsX * (Xi - 1) + this.x1; // левый предел
-					Xnext2 = (this.x2 - this.x1) / this.stepsX * Xi + this.x1; // правый предел
-					Ypred2 = (this.y2 - this.y1) / this.stepsY * (Yi - 1) + this.y1; // левый
-					Ynext2 = (this.y2 - this.y1) / this.stepsY * Yi + this.y1; // правый
+					Xpred2 = (this.x2 - this.x1) / (this.stepsX - 1) * Xi + this.x1; // левый предел
+					Xnext2 = (this.x2 - this.x1) / (this.stepsX - 1) * (Xi + 1) + this.x1; // правый предел
+					Ypred2 = (this.y2 - this.y1) / (this.stepsY - 1) * Yi + this.y1; // левый
+					Ynext2 = (this.y2 - this.y1) / (this.stepsY - 1) * (Yi + 1) + this.y1; // правый
 
 					// значения в точках входного массива
 					f8 = this.values[Xi, Yi];
@@ -452,6 +452,7 @@ namespace visual
 
 					System.Drawing.SolidBrush sb = new System.Drawing.SolidBrush(System.Drawing.Color.Red);
 					Pen p = new Pen(sb);
+					p.Dispose(); sb.Dispose();
 
 					image[x - dispX, y - dispY] = palette.getColor(res);
 

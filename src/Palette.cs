@@ -22,8 +22,8 @@ namespace visual
 			{
 				using (StreamReader sr = File.OpenText(path))
 				{
-					// The type is the file name's extension, from the last dot of the path.
-					string type = path.Substring(path.LastIndexOf("."));
+					// The type is the file name's extension; a name without one has none.
+					string type = Path.GetExtension(path);
 
 					if( type == ".lvl" )
 					{
@@ -103,6 +103,7 @@ namespace visual
 
 							i++;
 						}
+						sr2.Close();
 
 					}
 					else
@@ -127,7 +128,7 @@ namespace visual
 					
 					string start, finish, l_color;
 					
-					string sep = System.Globalization.NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator;
+					string sep = System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
 					
 					// When be_exist is true, the begin and end passed in are used and the header
 					// line is not parsed.
@@ -179,6 +180,7 @@ namespace visual
 
 						i++;
 					}
+					sr2.Close();
 
 					}
 				}
@@ -199,7 +201,7 @@ namespace visual
 					}
 				}
 
-				using (FileStream fs = File.OpenWrite(pathToError)) 
+				using (FileStream fs = File.Create(pathToError)) 
 				{
 					byte[] writeArr = new UTF8Encoding(true).GetBytes(pe.ToString() + "Exception during reading palette");
 					

@@ -56,6 +56,7 @@ namespace visual
 					g.FillEllipse( sb, x_res - zond_width/2, y_res - zond_width/2, zond_width, zond_width  );
 				else
 					g.FillRectangle( sb, x_res - zond_width/2, y_res - zond_width/2, zond_width, zond_width  );
+			p.Dispose(); sb.Dispose();
 					
 		}
 	}
@@ -116,7 +117,7 @@ namespace visual
 					}
 				}
 
-				using (FileStream fs = File.OpenWrite(pathToError)) 
+				using (FileStream fs = File.Create(pathToError)) 
 				{
 					byte[] writeArr = new UTF8Encoding(true).GetBytes(e.ToString() + "Exception during reading sources");
 					

@@ -35,6 +35,10 @@ namespace visual.Tests
                     // The legend's second swatch, 20 pixels right of the display.
                     Assert.Equal(Color.FromArgb(255, 0, 0), bmp.GetPixel(125, 18));
                 }
+                // A palette file named without an extension is read the same way.
+                dir.Write("pal", "0 10\n0 0 255\n255 0 0\n");
+                using (Bitmap bmp = PaintContour(dir, "pal"))
+                    Assert.Equal(Color.FromArgb(255, 0, 0), bmp.GetPixel(50, 10));
             }
         }
 
@@ -55,13 +59,14 @@ namespace visual.Tests
             }
         }
 
-        // Runs Curves(path) and drawCurves of Curves.cs, the halves kept by the merge.
+        // Runs Curves(path) and drawCurves of Curves.cs, the halves kept by the merge. The last
+        // two curves cross the area from border to border, and their inside parts are drawn.
         [Fact]
         public void LineDrawsBlnFile()
         {
             using (WorkDir dir = new WorkDir())
             {
-                dir.Write("line.bln", "3 1\n1 1\n9 1\n9 9\n");
+                dir.Write("line.bln", "3 1\n1 1\n9 1\n9 9\n2 1\n3 -5\n3 15\n2 1\n-5 3\n15 3\n");
                 Line line = new Line();
                 line.Load(WorkDir.Reader("File\nline.bln\nThickness\n3\nColour\n255 0 0\n"));
                 using (Bitmap bmp = new Bitmap(100, 100))
@@ -69,6 +74,8 @@ namespace visual.Tests
                     using (Graphics g = Graphics.FromImage(bmp))
                         line.Paint(g, display, area);
                     Assert.Equal(Color.FromArgb(255, 0, 0), bmp.GetPixel(90, 50));
+                    Assert.Equal(Color.FromArgb(255, 0, 0), bmp.GetPixel(30, 30));
+                    Assert.Equal(Color.FromArgb(255, 0, 0), bmp.GetPixel(20, 70));
                 }
             }
         }
