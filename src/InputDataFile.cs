@@ -435,10 +435,10 @@ namespace visual
 						tmpy++;
 					}
 
-					Xpred2 = (this.x2 - this.x1) / (this.stepsX - 1) * Xi + this.x1; // левый предел
-					Xnext2 = (this.x2 - this.x1) / (this.stepsX - 1) * (Xi + 1) + this.x1; // правый предел
-					Ypred2 = (this.y2 - this.y1) / (this.stepsY - 1) * Yi + this.y1; // левый
-					Ynext2 = (this.y2 - this.y1) / (this.stepsY - 1) * (Yi + 1) + this.y1; // правый
+					Xpred2 = dX * Xi + this.x1; // левый предел
+					Xnext2 = dX * (Xi + 1) + this.x1; // правый предел
+					Ypred2 = dY * Yi + this.y1; // левый
+					Ynext2 = dY * (Yi + 1) + this.y1; // правый
 
 					// значения в точках входного массива
 					f8 = this.values[Xi, Yi];
