@@ -32,11 +32,6 @@ namespace visual
             {
                 string path = Environment.CurrentDirectory + "\\errors.txt";
 
-                if (!File.Exists(path))
-                {
-                    using (File.Create(path)) { }
-                }
-                
                 using (FileStream fs = File.Create(path))
                 {
                     Byte[] exception = new UTF8Encoding(true).GetBytes(ex.ToString() + "Exception during reading .grd");

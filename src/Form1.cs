@@ -364,12 +364,8 @@ namespace visual
                 {
                     #region error
                     // Any exception while reading or drawing lands here. Its text is written to
-                    // errors.txt in the working folder, which is created first if missing.
+                    // errors.txt in the working folder, which is created anew.
                     string Namefile_error = System.Environment.CurrentDirectory + @"\" + "errors.txt";
-                    if (!File.Exists(Namefile_error))
-                    {
-                        File.Create(Namefile_error).Close();
-                    }
                     using (FileStream fs = File.Create(Namefile_error))
                     {
                         Byte[] info = new UTF8Encoding(true).GetBytes(error.ToString() + "Exception during reading config.txt");

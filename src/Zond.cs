@@ -110,13 +110,6 @@ namespace visual
 				string pathToError = exeLocation + "\\errors.txt";
 				
 
-				if( !File.Exists(pathToError) ) 
-				{
-					using ( File.Create(pathToError) ) 
-					{ 
-					}
-				}
-
 				using (FileStream fs = File.Create(pathToError)) 
 				{
 					byte[] writeArr = new UTF8Encoding(true).GetBytes(e.ToString() + "Exception during reading sources");
