@@ -39,8 +39,8 @@ namespace visual
 				
 					int x2 = 0, y2 = 0;
 					m.phys_screen(
-						double.Parse(x_values[i+1].ToString()),
-						double.Parse(y_values[i+1].ToString()),
+						(int)x_values[i+1],
+						(int)y_values[i+1],
 						ref x2, ref y2
 						);
 				

@@ -60,14 +60,13 @@ namespace visual
             bool pushed = false;
 
             ArrayList points_new = new ArrayList();
-            ArrayList position = new ArrayList();
 
             // Each segment adds p1, any crossing points, then p2, so every shared inner vertex
             // appears twice in the result.
             for (int i = 0; i < points.Count - 1; i++)
             {
-                p1 = (Point)points.ToArray()[i];
-                p2 = (Point)points.ToArray()[i + 1];
+                p1 = (Point)points[i];
+                p2 = (Point)points[i + 1];
 
                 x1 = p1.x; y1 = p1.y;
                 x2 = p2.x; y2 = p2.y;
@@ -114,7 +113,6 @@ namespace visual
                     if (pushed)
                     {
                         points_new.Add(new Point(x_new, y_new));
-                        position.Add(i + 1);
                         pushed = false;
                     }
                 }
@@ -185,10 +183,8 @@ namespace visual
                     if (how_many_found2 == 2)
                     {
                         points_new.Add(new Point(x_new, y_new));
-                        position.Add(i + 1);
 
                         points_new.Add(new Point(x_new2, y_new2));
-                        position.Add(i + 2);
 
                         pushed = false;
                     }
@@ -217,16 +213,10 @@ namespace visual
             int i = 0;
             while (i < n - 1)
             {
-                Point p1 = (Point)points.ToArray()[i];
+                Point p1 = (Point)points[i];
                 x1 = p1.x; y1 = p1.y;
-                p1 = (Point)points.ToArray()[i + 1];
+                p1 = (Point)points[i + 1];
                 x2 = p1.x; y2 = p1.y;
-
-                // These float copies are not read below.
-                float Xmin = float.Parse(phisArea.getXMin().ToString());
-                float Xmax = float.Parse(phisArea.getXMax().ToString());
-                float Ymin = float.Parse(phisArea.getYMin().ToString());
-                float Ymax = float.Parse(phisArea.getYMax().ToString());
 
                 Mapper map = new Mapper(phisArea.getXMin(), phisArea.getXMax(), phisArea.getYMin(), phisArea.getYMax(), d);
                 map.phys_screen(x1, y1, ref x1_instrum, ref y1_instrum);

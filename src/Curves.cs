@@ -16,7 +16,7 @@ namespace visual
         public Curves() { }
         public Curve getCurve(int i)
         {
-            return (Curve)curves.ToArray()[i];
+            return (Curve)curves[i];
         }
         /// <summary>
         /// File format: a header line whose first token is the point count, then that many lines of

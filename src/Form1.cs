@@ -157,7 +157,6 @@ namespace visual
             int DisplayHeight = 400;
             PhisArea area;
             double Xmin, Xmax, Ymin, Ymax;
-            float PXmin;
             string OutName = "";
             string Title = "";
             int Linew = 0;
@@ -174,7 +173,6 @@ namespace visual
                     using (System.IO.StreamReader sr = System.IO.File.OpenText(Path + @"\" + "config.txt"))
                     {
                         string sx, sy;
-                        string stepx = "";
                         // Every read here relies on the exact line count. A missing line makes
                         // ReadLine return null, so Trim throws.
                         config = sr.ReadLine().Trim();
@@ -183,11 +181,10 @@ namespace visual
                         // written.
                         sx = config.Substring(0, config.IndexOf(" ")).Trim();
                         config = config.Substring(config.IndexOf(" ")).Trim();
-                        stepx = config;
                         X = 40;
                         Y = 20;
                         DisplayWidth = Int32.Parse(sx);
-                        DisplayHeight = Int32.Parse(stepx);
+                        DisplayHeight = Int32.Parse(config);
 
                         // init Display
                         Display dp = new Display(X, Y, DisplayWidth, DisplayHeight);
@@ -253,9 +250,7 @@ namespace visual
 
                         g.DrawLine(new Pen(Color.Black), dp.getX() + dp.getWidth(), dp.getY(), dp.getX() + dp.getWidth(), dp.getY() + dp.getHeight());
 
-                        PXmin = dp.getX();
                         int xs, ys, r;
-                        double Koeff = dp.getWidth();
                         double XN = area.getXMin();
                         double XK = area.getXMax();
                         // Q holds the tick count first, then the pixel gap between ticks,
@@ -264,7 +259,7 @@ namespace visual
                         // labelled separately at the right edge.
                         double Q = (XK - XN) / XStep;//step X;
                         xs = (int)Q;
-                        Q = Koeff / Q;
+                        Q = dp.getWidth() / Q;
                         ys = (int)Q;
                         // Labels are cut to at most five characters, so 3.14159 shows as 3.141.
                         // Shorter values keep their full text.
@@ -319,7 +314,7 @@ namespace visual
                             if (config.Length > 0 && config.ToCharArray()[0] == '*')
                             {
                                 config = sr.ReadLine().Trim();
-                                driver = (Int32.Parse(config));
+                                driver = Int32.Parse(config);
                                 if (driver == 1)
                                 {
                                     Contour ob = new Contour();
@@ -401,11 +396,11 @@ namespace visual
         private void menuItem4_Click(object sender, System.EventArgs e)
         {
             System.Windows.Forms.DialogResult result = openFileDialog1.ShowDialog();
-            // Compares the enum's name, so only the OK button loads a file. On cancel the
-            // previously opened file stays current.
-            if (result.ToString() == "OK")
+            // Only the OK button loads a file. On cancel the previously opened file stays
+            // current.
+            if (result == System.Windows.Forms.DialogResult.OK)
             {
-                path = openFileDialog1.FileName.ToString();
+                path = openFileDialog1.FileName;
                 inputFile = new InputDataFile(0, 0);
                 // The result of openFile replaces the placeholder instance created just above.
                 inputFile = inputFile.openFile(path);
@@ -420,7 +415,7 @@ namespace visual
             if (inputFile != null && inputFile.isLoaded())
             {
                 if (saveFileDialog1.ShowDialog() != System.Windows.Forms.DialogResult.OK) return;
-                string result = saveFileDialog1.FileName.ToString();
+                string result = saveFileDialog1.FileName;
                 inputFile.getImage().Save(result, System.Drawing.Imaging.ImageFormat.Bmp);
             }
         }
@@ -435,7 +430,7 @@ namespace visual
             if (inputFile != null && inputFile.isLoaded())
             {
                 if (saveFileDialog1.ShowDialog() != System.Windows.Forms.DialogResult.OK) return;
-                string result = saveFileDialog1.FileName.ToString();
+                string result = saveFileDialog1.FileName;
                 inputFile.getImage().Save(result, System.Drawing.Imaging.ImageFormat.Png);
             }
         }

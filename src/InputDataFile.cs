@@ -60,7 +60,7 @@ namespace visual
 					int sy = (int)converter.ConvertFrom(sStepsY);
 					tmp = new InputDataFile(sx, sy);
 				}
-				else return tmp = new InputDataFile(0, 0);
+				else return new InputDataFile(0, 0);
 
 				// The next three lines give "x1 x2", "y1 y2" and "min max". A missing line leaves
 				// those fields at 0, and a line without a space throws, because IndexOf returns
@@ -325,10 +325,6 @@ namespace visual
 					double yy2 = f7 + (f5 - f7) / (Ynext - Ypred) * (yf - Ypred);
 					double res = yy1 + (yy2 - yy1) / (Xnext - Xpred) * (xf - Xpred);
 
-					System.Drawing.SolidBrush sb = new System.Drawing.SolidBrush(System.Drawing.Color.Red);
-					Pen p = new Pen(sb);
-					p.Dispose(); sb.Dispose();
-
 					// The palette colour is written first and is replaced by the background colour
 					// when any of the four corners is below -900.
 					image[x - dispX, y - dispY] = palette.getColor(res); // закладываем цвет в выделенный массив
@@ -449,10 +445,6 @@ namespace visual
 					yy1 = f8 + (f6 - f8) / (Ynext2 - Ypred2) * (yf - Ypred2);
 					yy2 = f7 + (f5 - f7) / (Ynext2 - Ypred2) * (yf - Ypred2);
 					res = yy1 + (yy2 - yy1) / (Xnext2 - Xpred2) * (xf - Xpred2);
-
-					System.Drawing.SolidBrush sb = new System.Drawing.SolidBrush(System.Drawing.Color.Red);
-					Pen p = new Pen(sb);
-					p.Dispose(); sb.Dispose();
 
 					image[x - dispX, y - dispY] = palette.getColor(res);
 

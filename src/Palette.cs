@@ -206,15 +206,13 @@ namespace visual
 		}
 		public Color getColor( double f )
 		{
-			Color tmp;
-
 			bool found = false;
 			int s = 0;
 
 			// Values below the first threshold take the first colour; values at or above the last
 			// take the last colour.
-			if( f < values[0] ) return tmp = colors[0];
-			else if ( f >= values[quantity-1] ) return tmp = colors[quantity-1];
+			if( f < values[0] ) return colors[0];
+			else if ( f >= values[quantity-1] ) return colors[quantity-1];
 			else {
 
 			while( !found && s != quantity )

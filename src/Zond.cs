@@ -35,18 +35,11 @@ namespace visual
 			int x_res, y_res;
 			x_res = y_res = 0;
 
-			float x1 = float.Parse( a.getXMin().ToString() );
-			float x2 = float.Parse( a.getXMax().ToString() );
-			float y1 = float.Parse( a.getYMin().ToString() );
-			float y2 = float.Parse( a.getYMax().ToString() );
-
 			Mapper m = new Mapper( a.getXMin(), a.getXMax(), a.getYMin(), a.getYMax(), d );
 
 			m.phys_screen( this.x, this.y, ref x_res, ref y_res );
 
 			SolidBrush sb = new SolidBrush(c);
-			Pen p = new Pen(sb);
-			p.Color = c;
 
 			// Drawn only when strictly inside the display, so points on its border are left out.
 			// Symbol 1 draws a circle and anything else a square. zond_width / 2 is integer
@@ -56,7 +49,7 @@ namespace visual
 					g.FillEllipse( sb, x_res - zond_width/2, y_res - zond_width/2, zond_width, zond_width  );
 				else
 					g.FillRectangle( sb, x_res - zond_width/2, y_res - zond_width/2, zond_width, zond_width  );
-			p.Dispose(); sb.Dispose();
+			sb.Dispose();
 					
 		}
 	}
