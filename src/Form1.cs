@@ -148,7 +148,7 @@ namespace visual
         static void Main()
         {
             string config;
-            Boolean flag = false;
+            Boolean configExists = false;
             int Width = 400;
             int Height = 400;
             int X = 40;
@@ -163,10 +163,10 @@ namespace visual
             double XStep, Ystep;
             string Path = System.Environment.CurrentDirectory;
             FileInfo fileInfo = new FileInfo(Path + @"\" + "config.txt");
-            if (fileInfo.Exists) flag = true;
+            if (fileInfo.Exists) configExists = true;
 
             #region Reading config.txt
-            if (flag)
+            if (configExists)
             {
                 try
                 {
@@ -250,7 +250,7 @@ namespace visual
 
                         g.DrawLine(new Pen(Color.Black), dp.getX() + dp.getWidth(), dp.getY(), dp.getX() + dp.getWidth(), dp.getY() + dp.getHeight());
 
-                        int xs, ys, r;
+                        int tickCount, tickGap, r;
                         double XN = area.getXMin();
                         double XK = area.getXMax();
                         // Q holds the tick count first, then the pixel gap between ticks,
@@ -258,22 +258,22 @@ namespace visual
                         // ticks 80 pixels apart, labelled 0, 2, 4, 6 and 8. The end value 10 is
                         // labelled separately at the right edge.
                         double Q = (XK - XN) / XStep;//step X;
-                        xs = (int)Q;
+                        tickCount = (int)Q;
                         Q = dp.getWidth() / Q;
-                        ys = (int)Q;
+                        tickGap = (int)Q;
                         // Labels are cut to at most five characters, so 3.14159 shows as 3.141.
                         // Shorter values keep their full text.
                         r = XK.ToString().Length;
                         if (r > 5) r = 5;
                         g.DrawString(XK.ToString().Substring(0, r), new Font("Arial", 10), Brushes.Black, dp.getX() + dp.getWidth() - 10, dp.getY() + dp.getHeight() + 10);
                         g.DrawLine(new Pen(Color.Black), dp.getX() + dp.getWidth(), dp.getY() + dp.getHeight(), dp.getX() + dp.getWidth(), dp.getY() + dp.getHeight() + 5);
-                        for (int i = 0; i < xs; i++)
+                        for (int i = 0; i < tickCount; i++)
                         {
                             Q = XN + i * XStep;
                             r = Q.ToString().Length;
                             if (r > 5) r = 5;
-                            g.DrawString(Q.ToString().Substring(0, r), new Font("Arial", 10), Brushes.Black, dp.getX() - 5 + i * ys, dp.getY() + dp.getHeight() + 10);
-                            g.DrawLine(new Pen(Color.Black), dp.getX() + i * ys, dp.getY() + dp.getHeight(), dp.getX() + i * ys, dp.getY() + dp.getHeight() + 5);
+                            g.DrawString(Q.ToString().Substring(0, r), new Font("Arial", 10), Brushes.Black, dp.getX() - 5 + i * tickGap, dp.getY() + dp.getHeight() + 10);
+                            g.DrawLine(new Pen(Color.Black), dp.getX() + i * tickGap, dp.getY() + dp.getHeight(), dp.getX() + i * tickGap, dp.getY() + dp.getHeight() + 5);
                         }
                         #endregion
 
@@ -281,9 +281,9 @@ namespace visual
                         double YN = area.getYMin();
                         double YK = area.getYMax();
                         Q = (YK - YN) / Ystep;//step Y;
-                        xs = (int)Q;
+                        tickCount = (int)Q;
                         Q = dp.getHeight() / Q;
-                        ys = (int)Q;
+                        tickGap = (int)Q;
 
                         r = YK.ToString().Length;
                         if (r > 5) r = 5;
@@ -292,15 +292,15 @@ namespace visual
                         g.DrawLine(new Pen(Color.Black), dp.getX(), dp.getY(), dp.getX() - 5, dp.getY());
 
                         // Ticks run upward from the bottom edge because image y grows downward.
-                        // Tick i sits i*ys pixels above that edge.
-                        for (int i = 0; i < xs; i++)
+                        // Tick i sits i*tickGap pixels above that edge.
+                        for (int i = 0; i < tickCount; i++)
                         {
                             Q = YN + i * Ystep;
                             r = Q.ToString().Length;
                             if (r > 5) r = 5;
 
-                            g.DrawString(Q.ToString().Substring(0, r), new Font("Arial", 10), Brushes.Black, dp.getX() - 40, dp.getY() + dp.getHeight() - i * ys - 15);
-                            g.DrawLine(new Pen(Color.Black), dp.getX(), dp.getY() + dp.getHeight() - i * ys, dp.getX() - 5, dp.getY() + dp.getHeight() - i * ys);
+                            g.DrawString(Q.ToString().Substring(0, r), new Font("Arial", 10), Brushes.Black, dp.getX() - 40, dp.getY() + dp.getHeight() - i * tickGap - 15);
+                            g.DrawLine(new Pen(Color.Black), dp.getX(), dp.getY() + dp.getHeight() - i * tickGap, dp.getX() - 5, dp.getY() + dp.getHeight() - i * tickGap);
                         }
 
                         #region Reading data from file

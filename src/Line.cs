@@ -16,12 +16,11 @@ namespace visual
 		
 		public void Paint(Graphics g, Display d, PhisArea a)
 		{
-			string exeLocation = System.Environment.CurrentDirectory;
-			exeLocation = exeLocation + "\\" + locationOfBLNFile;
-			if ( System.IO.File.Exists(exeLocation) == true )
+			string blnPath = System.Environment.CurrentDirectory + "\\" + locationOfBLNFile;
+			if ( System.IO.File.Exists(blnPath) )
 			{
-				Curves sd = new Curves(exeLocation);
-				sd.drawCurves(g,d,a,thickness,color);
+				Curves curves = new Curves(blnPath);
+				curves.drawCurves(g,d,a,thickness,color);
 			}
 		}
 

@@ -190,8 +190,8 @@ namespace visual
 			{
 				// On any failure the exception text is written from the start of errors.txt in the
 				// current directory, and the arrays stay partly filled or null.
-				string exeLocation = System.Environment.CurrentDirectory;
-				string pathToError = exeLocation + "\\errors.txt";
+				string workDir = System.Environment.CurrentDirectory;
+				string pathToError = workDir + "\\errors.txt";
 				
 
 				using (FileStream fs = File.Create(pathToError)) 

@@ -46,23 +46,23 @@ namespace visual
 				
 					double lx, ly, lxx;
 
-					double angle_vel = 0;
+					double lyy = 0;
 					double ang = this.angle.getValueByIndexes( j, i );
 
 					ang = Math.PI * ang / 180; // из градусов в радианы
 
 					lxx = Math.Cos( ang )*anis_vel;
-					angle_vel = Math.Sin( ang )*anis_vel;
+					lyy = Math.Sin( ang )*anis_vel;
 
 					// The segment is centred on the node's screen point. Positive angles point
 					// down the screen, because screen y grows downward.
 					lx = l - lxx/2;
-					ly = m - angle_vel/2;
+					ly = m - lyy/2;
 
 					lxx = l + lxx/2;
-					angle_vel = m + angle_vel/2;
+					lyy = m + lyy/2;
 					
-					g.DrawLine( new Pen(new SolidBrush( vector_color )), (float)lx, (float)ly, (float)lxx, (float)angle_vel );
+					g.DrawLine( new Pen(new SolidBrush( vector_color )), (float)lx, (float)ly, (float)lxx, (float)lyy );
 					}
 
 

@@ -99,8 +99,8 @@ namespace visual
 			{
 				// The exception text is written from the start of errors.txt in the current
 				// directory.
-				string exeLocation = System.Environment.CurrentDirectory;
-				string pathToError = exeLocation + "\\errors.txt";
+				string workDir = System.Environment.CurrentDirectory;
+				string pathToError = workDir + "\\errors.txt";
 				
 
 				using (FileStream fs = File.Create(pathToError)) 
